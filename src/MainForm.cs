@@ -304,7 +304,7 @@ namespace zunplex
 
         private void buttonRemember_Click(object sender, EventArgs e)
         {
-            zunplex.Properties.Settings.Default.remlist.Add(new Remember(textBoxZpl.Text, textBoxTarget.Text));
+            zunplex.Properties.Settings.Default.remlist.Add(new SavedLink(textBoxZpl.Text, textBoxTarget.Text));
             zunplex.Properties.Settings.Default.Save();
         }
 
