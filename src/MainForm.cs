@@ -276,7 +276,7 @@ namespace zunplex
         {
             testToolStripMenuItem.DropDownItems.Clear();
 
-            try { System.Diagnostics.Process.Start(textBoxTarget.Text); }
+            try { Desktop.Open(textBoxTarget.Text); }
             catch (Exception ex) { MessageBox.Show(this, "Failed to open directory\r\n" + ex.Message); }
         }
 
@@ -937,7 +937,7 @@ namespace zunplex
         }
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://project-site.example/");
+            Desktop.Open("http://project-site.example/");
         }
 
         private void dataGridView1_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
@@ -962,7 +962,7 @@ namespace zunplex
 
         private void playSongToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(dataGridView1.Rows[selectedSong].Cells[0].Value.ToString());
+            Desktop.Open(dataGridView1.Rows[selectedSong].Cells[0].Value.ToString());
         }
 
         private void deleteSongFromHardDiskToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1076,7 +1076,7 @@ namespace zunplex
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("mailto:author@mail.example");
+            Desktop.Open("mailto:author@mail.example");
         }
 
         private void textBoxTarget_TextChanged(object sender, EventArgs e)
@@ -1106,7 +1106,9 @@ namespace zunplex
             
         }
 
-        private void backgroundWorkerCopy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { timer1.Enabled = true;  }
+        // The worker switches the timer from its own thread, and Mono then runs it on that thread, so
+        // it is switched off and on again here on the window's thread.
+        private void backgroundWorkerCopy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { timer1.Enabled = false; timer1.Enabled = true;  }
 
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,6 +28,7 @@ namespace zunplex.Tests
 
         public Ui()
         {
+            answered.AddRange(Application.OpenForms.Cast<Form>());
             Directory.CreateDirectory(Target);
             Environment.CurrentDirectory = Root;
             Song("Artist/Album/a.mp3", 3000);
@@ -95,6 +97,27 @@ namespace zunplex.Tests
             Answering(answer, () => Get<TextBox>(box).Text = text);
         }
 
+        /// <summary>Calls a protected or private method, as the window's own events do.</summary>
+        public static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>Puts an xdg-open on the PATH that writes what the desktop is handed into opened.txt.</summary>
+        public void RecordDesktop()
+        {
+            Directory.CreateDirectory(Root + "/bin");
+            File.WriteAllText(Root + "/bin/xdg-open", "#!/bin/sh\necho \"$1\" >> " + Root + "/opened.txt\n");
+            Process.Start("chmod", "+x " + Root + "/bin/xdg-open").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Root + "/bin:" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        public string[] Opened(int count)
+        {
+            Pump(() => File.Exists(Root + "/opened.txt") && File.ReadAllLines(Root + "/opened.txt").Length >= count);
+            return File.ReadAllLines(Root + "/opened.txt");
+        }
+
         public DataGridView Grid { get { return Get<DataGridView>("dataGridView1"); } }
 
         public List<string> Column(string name)
@@ -132,7 +155,7 @@ namespace zunplex.Tests
             }
         }
 
-        static IEnumerable<Control> All(Control c)
+        public static IEnumerable<Control> All(Control c)
         {
             foreach (Control child in c.Controls) { yield return child; foreach (Control g in All(child)) { yield return g; } }
         }
@@ -154,7 +177,7 @@ namespace zunplex.Tests
                 do { Application.DoEvents(); Thread.Sleep(20); } while (!done() && DateTime.Now < end);
                 Application.DoEvents();
             });
-            Assert.True(done(), "timed out");
+            Assert.True(done(), "timed out; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible)) + "; answered: " + string.Join(" | ", Seen));
         }
 
         public void Dispose()
