@@ -102,7 +102,9 @@ namespace zunplex
             int filesSkipped = 0;
             SongNotFoundDialogResult sndr = new SongNotFoundDialogResult();
             long totalSize =0;
-            sourceSongInfoList.list.Clear();
+            // A new list each time: Mono's grid keeps the old list's current row, which is out of
+            // range once the list is shorter.
+            sourceSongInfoList.list = new List<SongInfo>();
             
             timer1.Enabled = false;
             InfoBubble ib = new InfoBubble("Reading Playlist", this);

@@ -134,6 +134,7 @@ namespace zunplex.Tests
 
         static void RightClick(Ui ui, int row)
         {
+            ui.Grid.CurrentCell = ui.Grid.Rows[row].Cells[0];
             Ui.Call(ui.Grid, "OnCellMouseUp", new DataGridViewCellMouseEventArgs(0, row, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
             ui.Get<ContextMenuStrip>("contextMenuStripSongInCell").Close();
         }
@@ -154,16 +155,18 @@ namespace zunplex.Tests
                 Assert.Equal(new[] { ui.Src("Artist/Album/b.mp3"), ui.Src("Other/Best/c.mp3"), ui.Src("Other/Best/c.mp3") }, ui.Column("FullSourcePath"));
                 Assert.True(File.Exists(ui.Root + "/music/Artist/Album/a.mp3"));
 
-                RightClick(ui, 1);
+                RightClick(ui, 2);
                 ui.Menu("deleteFromZplListToolStripMenuItem", f => f.Text == "zunplex" ? "No" : "OK");
                 Assert.Contains("c.mp3 was found more than once in zpl. Delete them all?", ui.Seen.Last());
                 Assert.Equal(3, ui.Grid.Rows.Count);
+                ui.Menu("deleteFromZplListToolStripMenuItem", f => f.Text == "zunplex" ? "Yes" : "OK");
+                Assert.Equal(new[] { ui.Src("Artist/Album/b.mp3") }, ui.Column("FullSourcePath"));
 
                 RightClick(ui, 0);
                 ui.Menu("deleteSongFromHardDiskToolStripMenuItem", f => "OK");
                 Assert.False(File.Exists(ui.Root + "/music/Artist/Album/b.mp3"));
                 Assert.DoesNotContain("b.mp3", File.ReadAllText(ui.Root + "/list.zpl"));
-                Assert.Equal(2, ui.Grid.Rows.Count);
+                Assert.Equal(0, ui.Grid.Rows.Count);
             }
         }
 
