@@ -22,6 +22,7 @@ namespace zunplex
         {
             Location = new Point(owner.Left + (owner.Width - Width) / 2, owner.Top + (owner.Height - Height) / 2);
             Show();
+            Application.DoEvents();
             Refresh();
         }
 

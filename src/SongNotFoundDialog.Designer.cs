@@ -60,12 +60,12 @@ namespace zunplex
             this.buttonQuit.TabIndex = 6;
             this.buttonQuit.Text = "Quit zunplex";
             this.buttonQuit.Click += new System.EventHandler(this.buttonQuit_Click);
-            this.listBox1.Location = new System.Drawing.Point(12, 176);
+            this.listBox1.Location = new System.Drawing.Point(12, 200);
             this.listBox1.Name = "listBox1";
             this.listBox1.Size = new System.Drawing.Size(440, 121);
             this.listBox1.TabIndex = 7;
             this.AcceptButton = this.buttonKeep;
-            this.ClientSize = new System.Drawing.Size(464, 309);
+            this.ClientSize = new System.Drawing.Size(464, 333);
             this.Controls.Add(this.labelText);
             this.Controls.Add(this.labelSong);
             this.Controls.Add(this.labelQuestion);
