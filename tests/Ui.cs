@@ -140,7 +140,10 @@ namespace zunplex.Tests
 
         void AnswerOpenWindows(Func<Form, string> answer)
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            List<Form> open;
+            // The copy worker may open a window on its own thread while this one reads the list; the next tick tries again.
+            try { open = Application.OpenForms.Cast<Form>().ToList(); } catch (InvalidOperationException) { return; }
+            foreach (Form f in open)
             {
                 if (f is MainForm || f is Progress || f is InfoBubble || answered.Contains(f) || !f.Visible) { continue; }
                 answered.Add(f);
