@@ -261,8 +261,8 @@ namespace zunplex
             if (System.IO.File.Exists(textBoxZpl.Text)) { textBoxZpl.ForeColor = System.Drawing.Color.LightGray ; toolTip1.SetToolTip(textBoxZpl, textBoxZpl.Text); }
             else { textBoxZpl.ForeColor = System.Drawing.Color.Red; toolTip1.SetToolTip(textBoxZpl, "File does not exist"); }
 
-            // Transfer stays disabled while a copy runs, so RunWorkerAsync is never called on a
-            // busy worker.
+            // Its click disables Transfer, and it stays disabled while a copy runs, so RunWorkerAsync
+            // is never called on a busy worker.
             if (backgroundWorkerCopy.IsBusy || textBoxTarget.Text == "" || !System.IO.Directory.Exists(textBoxTarget.Text) || textBoxZpl.Text == "" || !File.Exists(textBoxZpl.Text))
             {
                 buttonTransfer.Enabled = false;
@@ -314,6 +314,7 @@ namespace zunplex
         {
             progress = new Progress(backgroundWorkerCopy);
             progress.Show();
+            buttonTransfer.Enabled = false;
             backgroundWorkerCopy.RunWorkerAsync(new string[] { textBoxTarget.Text, textBoxZpl.Text });
         }
 
@@ -335,7 +336,7 @@ namespace zunplex
             StringBuilder newNamePath = new StringBuilder();
 
             // The timer is paused for the whole copy. Every exit path below turns it back on.
-            timer1.Enabled = false; //disable tooltips on dataGridView1, because they are too annoying
+            SetTimerEnabled(false); //disable tooltips on dataGridView1, because they are too annoying
 
             if (chechBoxCreateM3U.Checked)
             {
@@ -351,7 +352,7 @@ namespace zunplex
 
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
-                 if (backgroundWorkerCopy.CancellationPending) { timer1.Enabled = true; break; } 
+                 if (backgroundWorkerCopy.CancellationPending) { SetTimerEnabled(true); break; } 
                 newNamePath.Length = 0;
                 string sourceZplItem = dataGridView1.Rows[i].Cells["FullSourcePath"].Value.ToString();
                 SetText1(sourceZplItem);
@@ -472,20 +473,20 @@ namespace zunplex
                     new CopyFailedDialog("Failed to copy " + destination + "\\" + Path.GetFileName(sourceZplItem) + ":\r\n" + ex.Message);
                     switch (CopyFailedDialog.result)
                     {
-                        case 0: progressClose(); timer1.Enabled = true; return; //Cancel
+                        case 0: progressClose(); SetTimerEnabled(true); if (m3uWriter != null) { m3uWriter.Close(); } return; //Cancel
                         // Decrementing i cancels the loop increment, so the same row is tried
                         // again. Decrementing counter stops the retry from being counted twice.
                         case 1: i--; counter--; break; //Retry
                         // A skipped failure still counts in counter, so it shows in the "Skipped"
                         // total.
                         case 2: continue; //Skip
-                        default: progressClose(); timer1.Enabled = true; return;
+                        default: progressClose(); SetTimerEnabled(true); if (m3uWriter != null) { m3uWriter.Close(); } return;
                     }
                 }
             }
 
           
-            timer1.Enabled = true;
+            SetTimerEnabled(true);
             if(chechBoxCreateM3U.Checked){m3uWriter.Close();}
             if (checkBoxKeepTrackOfDels.Checked)
             {
@@ -497,7 +498,7 @@ namespace zunplex
 
             UpdateDataSource();
             progressClose();
-            timer1.Enabled = true;
+            SetTimerEnabled(true);
 
             // "Skipped" is every row that was not copied. That covers files already present and
             // failures the user skipped.
@@ -515,6 +516,12 @@ namespace zunplex
                 return;
             }
             MessageBox.Show(this, msg, title, butns, MessageBoxIcon.Asterisk);
+        }
+
+        private void SetTimerEnabled(bool enabled)
+        {
+            // The timer belongs to the window's thread, so the copy worker switches it there.
+            this.Invoke((MethodInvoker)delegate { timer1.Enabled = enabled; });
         }
 
         private void SetText1(string text)
@@ -1108,9 +1115,7 @@ namespace zunplex
             
         }
 
-        // The worker switches the timer from its own thread, and Mono then runs it on that thread, so
-        // it is switched off and on again here on the window's thread.
-        private void backgroundWorkerCopy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { timer1.Enabled = false; timer1.Enabled = true;  }
+        private void backgroundWorkerCopy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { timer1.Enabled = true;  }
 
 
 

@@ -105,8 +105,8 @@ namespace zunplex.Tests
             using (var ui = new Ui())
             {
                 ui.Start();
-                // The worker waits for this thread to show its first song, so Cancel comes before the second.
-                Transfer(ui, null, () => ((Button)ui.Get<Progress>("progress").Controls["buttonCancel"]).PerformClick());
+                // The worker waits for this thread before its first song, so Cancel comes before it; Transfer is off meanwhile.
+                Transfer(ui, null, () => { Assert.False(ui.Get<Button>("buttonTransfer").Enabled); ((Button)ui.Get<Progress>("progress").Controls["buttonCancel"]).PerformClick(); });
                 Assert.StartsWith("zunplex\nCopy finished!", ui.Seen.Last());
                 Assert.Equal("", ui.Column("Status")[1]);
                 Assert.False(File.Exists(ui.Target + "/music/Artist/Album/b.mp3"));
