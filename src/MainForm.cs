@@ -872,14 +872,14 @@ namespace zunplex
                    DialogResult drx;
                   drx = MessageBox.Show(this, "The origin of the songs is not the selected zpl, but the original zpl\r\n(" +targetSongInfoList.zplOriginPath+ ")\r\n does not exist anymore\r\nDo you want to compare files in target with the selected zpl?", "zunplex question", MessageBoxButtons.OKCancel);
                    
-                   if(DialogResult.OK != drx) {return false; }
+                   if(DialogResult.OK != drx) {timer1.Enabled = true; return false; }
                }
 
             DialogResult dr = MessageBox.Show(this, "The origin of the songs in target is is \r\n(" + targetSongInfoList.zplOriginPath + ")\r\n but you have selected another zpl (" + Path.GetFileName(textBoxZpl.Text) + ")\r\n\r\nDo you want to compare files in target with the selected zpl? -> Choose <YES>" + "\r\n\r\nDo you want to compare files in target with the original zpl? -> Choose <NO>\r\nPress Cancel to abort comparing", "zunplex question", MessageBoxButtons.YesNoCancel);
             
-            // "No" switches the zpl box to the original playlist, and that becomes the saved
-            // setting through the data binding.
-            if (DialogResult.No == dr) { textBoxZpl.Text = targetSongInfoList.zplOriginPath; }
+            // "No" switches the zpl box to the original playlist and reads it, and that becomes the
+            // saved setting through the data binding.
+            if (DialogResult.No == dr) { textBoxZpl.Text = targetSongInfoList.zplOriginPath; readZpl(); }
             if (DialogResult.Cancel == dr) { timer1.Enabled = true; return false; }
 
            

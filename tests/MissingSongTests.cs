@@ -76,6 +76,14 @@ namespace zunplex.Tests
 
                 ui.Click("buttonAnalyzePlaylist");
                 Assert.Equal("\nEverything is fine", ui.Seen.Last());
+
+                // Compared with the record's own zpl instead of a shorter one picked since.
+                File.WriteAllLines(ui.Root + "/other.zpl", File.ReadAllLines(ui.Root + "/list.zpl").Where(l => !l.Contains("b.mp3")));
+                ui.Type("textBoxZpl", Ui.Win(ui.Root + "/other.zpl"));
+                ui.Click("button2");
+                ui.Click("buttonAnalyzePlaylist", f => f is SongNotFoundDialog ? "Keep song (skip)" : f.Text == "zunplex question" ? "No" : "OK");
+                Assert.Equal("\nEverything is fine", ui.Seen.Last());
+                Assert.Equal(new[] { ui.Src("Artist/Album/a.mp3"), ui.Src("Artist/Album/b.mp3") }, ui.Column("FullSourcePath"));
             }
         }
     }
