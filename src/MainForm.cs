@@ -25,7 +25,7 @@ namespace zunplex
 
 
         public int actualVersion = 12;
-        public int clickedSong;    //int variable to save the selected 
+        public int clickedSong = -1;    //int variable to save the selected 
         private SongInfoList sourceSongInfoList = new SongInfoList(); 
         private SongInfoList targetSongInfoList = null;
 
@@ -841,13 +841,11 @@ namespace zunplex
         private bool ReadTargetSongInfoList()
         {
             InfoBubble ib = new InfoBubble("Analyzing playlist...", this);
-            System.IO.StreamReader reader;
             try
             {
 
-                reader = new System.IO.StreamReader(textBoxTarget.Text + zunplexXml);
-                targetSongInfoList = (SongInfoList)xmlSerSil.Deserialize(reader);
-                reader.Close();
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(textBoxTarget.Text + zunplexXml))
+                { targetSongInfoList = (SongInfoList)xmlSerSil.Deserialize(reader); }
             }
 
             catch (Exception ex)
@@ -982,15 +980,16 @@ namespace zunplex
 
         private void button3_Click(object sender, EventArgs e)
         {
-            // Row 0 is treated as no selection.
-            if (clickedSong == 0) { return; }
+            // -1 means no row was clicked yet.
+            if (clickedSong == -1) { return; }
             PlaySong(dataGridView1.Rows[clickedSong].Cells[0].Value.ToString());
         }
 
         private void PlaySong(string song)
         {
-            // The song is opened under the fixed alias MediaFile, which StopSong closes. The path
-            // is quoted so that spaces are allowed.
+            // The song is opened under the fixed alias MediaFile, which StopSong closes first, so a
+            // song still playing makes way. The path is quoted so that spaces are allowed.
+            StopSong();
             mciSendString(@"open """ + song + @""" type mpegvideo alias MediaFile", null, 0, System.IntPtr.Zero);
             mciSendString("play MediaFile", null, 0, System.IntPtr.Zero);
 
@@ -1061,9 +1060,8 @@ namespace zunplex
             try
             {
 
-                System.IO.StreamReader reader = new System.IO.StreamReader(zunplexSLL);
-                SavedLinkList = (List<SavedLink>)xmlSerSLL.Deserialize(reader);
-                reader.Close();
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(zunplexSLL))
+                { SavedLinkList = (List<SavedLink>)xmlSerSLL.Deserialize(reader); }
             }
             catch { return; }
 
@@ -1094,9 +1092,8 @@ namespace zunplex
 
             try
             {
-                System.IO.StreamReader r = new System.IO.StreamReader(textBoxTarget.Text + zunplexXml);
-                si = (SongInfoList)xmlSerSil.Deserialize(r);
-                r.Close();
+                using (System.IO.StreamReader r = new System.IO.StreamReader(textBoxTarget.Text + zunplexXml))
+                { si = (SongInfoList)xmlSerSil.Deserialize(r); }
             }
             catch (Exception)
             {
