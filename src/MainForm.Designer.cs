@@ -121,7 +121,7 @@ namespace zunplex
             this.buttonSelectZpl.Text = "Select zpl...";
             this.toolTip1.SetToolTip(this.buttonSelectZpl, "Search on your hard disk for a zpl (Zune playlist file)\r\nUsually it is in [USER]\\Documents\\My Music\\Playlists\r\n\r\n");
             this.buttonSelectZpl.UseVisualStyleBackColor = true;
-            this.buttonSelectZpl.Click += new System.EventHandler(this.button1_Click);
+            this.buttonSelectZpl.Click += new System.EventHandler(this.buttonSelectZpl_Click);
             this.openFileDialog1.DefaultExt = "*.zpl";
             this.openFileDialog1.Filter = "Zune Playlists|*.zpl|All Files|*.*";
             this.openFileDialog1.Title = "Select a Zune Playlist file";
@@ -184,7 +184,7 @@ namespace zunplex
             this.button1.Text = "Open";
             this.toolTip1.SetToolTip(this.button1, "Open the target folder in an explorer window");
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             this.buttonAnalyzePlaylist.Enabled = false;
             this.buttonAnalyzePlaylist.Location = new System.Drawing.Point(4, 3);
             this.buttonAnalyzePlaylist.Name = "buttonAnalyzePlaylist";
@@ -301,7 +301,7 @@ namespace zunplex
             this.selector1of5Types.Text = "domainUpDown1";
             this.selector1of5Types.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.toolTip1.SetToolTip(this.selector1of5Types, "choose 1 of 5 different types of subdir-creation that \r\nyou want in the destination folder.\r\n(this determines the steps of subdir-\r\ndeepness in the target directory) ");
-            this.selector1of5Types.SelectedItemChanged += new System.EventHandler(this.domainUpDown1_SelectedItemChanged);
+            this.selector1of5Types.SelectedItemChanged += new System.EventHandler(this.selector1of5Types_SelectedItemChanged);
             this.timer1.Enabled = true;
             this.timer1.Interval = 1000;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
@@ -466,7 +466,7 @@ namespace zunplex
             this.Name = "MainForm";
             this.Text = "zunplex -";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
             this.contextMenuStripSongInCell.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.numericSelectorNumber)).EndInit();
             this.contextMenuStripSaveLink.ResumeLayout(false);

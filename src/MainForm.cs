@@ -206,7 +206,7 @@ namespace zunplex
                 ib.Close();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonSelectZpl_Click(object sender, EventArgs e)
         {
             if (DialogResult.OK == (openFileDialog1.ShowDialog(this)))
             {
@@ -216,7 +216,7 @@ namespace zunplex
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e) { zunplex.Properties.Settings.Default.SubDirTypeListboxIndex = selector1of5Types.SelectedIndex; writeSavedLinkToFile(); }
-        private void Form1_FormClosed(object sender, FormClosedEventArgs e) { zunplex.Properties.Settings.Default.Save(); }
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e) { zunplex.Properties.Settings.Default.Save(); }
 
         private void button2_Click(object sender, EventArgs e)
         {
@@ -274,7 +274,7 @@ namespace zunplex
             if (!formatted) { dataGridView1.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); formatted = true; }
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             testToolStripMenuItem.DropDownItems.Clear();
 
@@ -937,7 +937,7 @@ namespace zunplex
             foreach (DataGridViewColumn c in dataGridView1.Columns) { c.SortMode = DataGridViewColumnSortMode.Automatic; }
         }
 
-        private void domainUpDown1_SelectedItemChanged(object sender, EventArgs e)
+        private void selector1of5Types_SelectedItemChanged(object sender, EventArgs e)
         {
             // Only modes 0, 1 and 4 use the number. Modes 2 and 3 ignore it.
             numericSelectorNumber.Enabled = selector1of5Types.SelectedIndex < 2 || selector1of5Types.SelectedIndex == 4;
