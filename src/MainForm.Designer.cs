@@ -42,8 +42,8 @@ namespace zunplex
         private Button buttonAnalyzeTarget;
         private Button buttonSaveLink;
         private ContextMenuStrip contextMenuStripSaveLink;
-        private ToolStripMenuItem showAllSvedLinksToolStripMenuItem;
-        private ToolStripMenuItem testToolStripMenuItem;
+        private ToolStripMenuItem saveCurrentPairToolStripMenuItem;
+        private ToolStripMenuItem loadSavedPairToolStripMenuItem;
         private ToolStripMenuItem deleteCurrentSetFromSavedConnectionsToolStripMenuItem;
         private LinkLabel linkLabel2;
         private CheckBox chechBoxCreateM3U;
@@ -81,11 +81,11 @@ namespace zunplex
             this.buttonSaveLink = new System.Windows.Forms.Button();
             this.contextMenuStripSaveLink = new 
             System.Windows.Forms.ContextMenuStrip(this.components);
-            this.showAllSvedLinksToolStripMenuItem = new 
+            this.saveCurrentPairToolStripMenuItem = new 
             System.Windows.Forms.ToolStripMenuItem();
             this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem = new 
             System.Windows.Forms.ToolStripMenuItem();
-            this.testToolStripMenuItem = new 
+            this.loadSavedPairToolStripMenuItem = new 
             System.Windows.Forms.ToolStripMenuItem();
             this.chechBoxCreateM3U = new System.Windows.Forms.CheckBox();
             this.selector1of5Types = new System.Windows.Forms.DomainUpDown();
@@ -261,22 +261,22 @@ namespace zunplex
             this.buttonSaveLink.UseVisualStyleBackColor = true;
             this.buttonSaveLink.Click += new System.EventHandler(this.buttonSaveLink_Click);
             this.contextMenuStripSaveLink.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.showAllSvedLinksToolStripMenuItem,
+            this.saveCurrentPairToolStripMenuItem,
             this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem,
-            this.testToolStripMenuItem});
+            this.loadSavedPairToolStripMenuItem});
             this.contextMenuStripSaveLink.Name = "contextMenuStripSaveLink";
             this.contextMenuStripSaveLink.Size = new System.Drawing.Size(297, 70);
-            this.showAllSvedLinksToolStripMenuItem.Name = "showAllSvedLinksToolStripMenuItem";
-            this.showAllSvedLinksToolStripMenuItem.Size = new System.Drawing.Size(296, 22);
-            this.showAllSvedLinksToolStripMenuItem.Text = "Save current playlist/target pair";
-            this.showAllSvedLinksToolStripMenuItem.Click += new System.EventHandler(this.showAllSvedLinksToolStripMenuItem_Click);
+            this.saveCurrentPairToolStripMenuItem.Name = "saveCurrentPairToolStripMenuItem";
+            this.saveCurrentPairToolStripMenuItem.Size = new System.Drawing.Size(296, 22);
+            this.saveCurrentPairToolStripMenuItem.Text = "Save current playlist/target pair";
+            this.saveCurrentPairToolStripMenuItem.Click += new System.EventHandler(this.saveCurrentPairToolStripMenuItem_Click);
             this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem.Name = "deleteCurrentSetFromSavedConnectionsToolStripMenuItem";
             this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem.Size = new System.Drawing.Size(296, 22);
             this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem.Text = "Delete current set from saved connections";
             this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem.Click += new System.EventHandler(this.deleteCurrentSetFromSavedConnectionsToolStripMenuItem_Click);
-            this.testToolStripMenuItem.Name = "testToolStripMenuItem";
-            this.testToolStripMenuItem.Size = new System.Drawing.Size(296, 22);
-            this.testToolStripMenuItem.Text = "Load saved pair";
+            this.loadSavedPairToolStripMenuItem.Name = "loadSavedPairToolStripMenuItem";
+            this.loadSavedPairToolStripMenuItem.Size = new System.Drawing.Size(296, 22);
+            this.loadSavedPairToolStripMenuItem.Text = "Load saved pair";
             this.chechBoxCreateM3U.AutoSize = true;
             this.chechBoxCreateM3U.Checked = global::zunplex.Properties.Settings.Default.CreateM3U;
             this.chechBoxCreateM3U.DataBindings.Add(new System.Windows.Forms.Binding("Checked", global::zunplex.Properties.Settings.Default, "CreateM3U", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));

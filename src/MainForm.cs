@@ -276,7 +276,7 @@ namespace zunplex
 
         private void button1_Click(object sender, EventArgs e)
         {
-            testToolStripMenuItem.DropDownItems.Clear();
+            loadSavedPairToolStripMenuItem.DropDownItems.Clear();
 
             try { Desktop.Open(textBoxTarget.Text); }
             catch (Exception ex) { MessageBox.Show(this, "Failed to open directory\r\n" + ex.Message); }
@@ -1006,7 +1006,7 @@ namespace zunplex
             StopSong();
         }
 
-        private void showAllSvedLinksToolStripMenuItem_Click(object sender, EventArgs e)
+        private void saveCurrentPairToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (textBoxTarget.Text == "" || textBoxZpl.Text == "") { MessageBox.Show("You must first select both playlist and target folder"); return; }
 
@@ -1034,20 +1034,20 @@ namespace zunplex
 
         private void AddPairToDropDownContextmenuList(string zplPath, string target)
         {
-            ToolStripMenuItem test1 = new ToolStripMenuItem();
-            testToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { test1 });
+            ToolStripMenuItem pairItem = new ToolStripMenuItem();
+            loadSavedPairToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { pairItem });
 
-            test1.Name = zplPath;
-            test1.Size = new System.Drawing.Size(152, 22);
+            pairItem.Name = zplPath;
+            pairItem.Size = new System.Drawing.Size(152, 22);
             // The menu text "zpl > target" is split on '>' when clicked, so the pair is read back
             // from the text and not from the list.
-            test1.Text = zplPath + " > " + target;
-            test1.ToolTipText = "Click to load the playlist/target pair into zunplex texboxes";
-            test1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            pairItem.Text = zplPath + " > " + target;
+            pairItem.ToolTipText = "Click to load the playlist/target pair into zunplex texboxes";
+            pairItem.Click += new System.EventHandler(this.pairItem_Click);
 
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void pairItem_Click(object sender, EventArgs e)
         {
             textBoxZpl.Text = sender.ToString().Split('>')[0].Trim();
             textBoxTarget.Text = sender.ToString().Split('>')[1].Trim();
@@ -1076,7 +1076,7 @@ namespace zunplex
             // When the current pair is not saved, Find returns null and Remove changes nothing.
             // The menu is then rebuilt from the list.
             SavedLinkList.Remove(SavedLinkList.Find(delegate(SavedLink l) { return l.sourcePath == textBoxZpl.Text && l.targetPath == textBoxTarget.Text; }));
-            testToolStripMenuItem.DropDownItems.Clear();
+            loadSavedPairToolStripMenuItem.DropDownItems.Clear();
             foreach (SavedLink sl in SavedLinkList)
             { AddPairToDropDownContextmenuList(sl.sourcePath, sl.targetPath); }
         }

@@ -26,7 +26,7 @@ namespace zunplex.Tests
                 Assert.False(ui.Get<CheckBox>("checkBoxKeepTrackOfDels").Checked);
                 Assert.Equal(new[] { ui.Src("Artist/Album/a.mp3"), ui.Src("Artist/Album/b.mp3"), ui.Src("Other/Best/c.mp3") }, ui.Column("FullSourcePath"));
                 Assert.EndsWith(" GB free", ui.Get<Label>("labelDiskSpace").Text);
-                Assert.Equal(ui.Zpl + " > " + ui.Target, ui.Get<ToolStripMenuItem>("testToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single().Text);
+                Assert.Equal(ui.Zpl + " > " + ui.Target, ui.Get<ToolStripMenuItem>("loadSavedPairToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single().Text);
             }
         }
     
@@ -176,14 +176,14 @@ namespace zunplex.Tests
             using (var ui = new Ui())
             {
                 ui.Start();
-                ToolStripMenuItem load = ui.Get<ToolStripMenuItem>("testToolStripMenuItem");
-                ui.Menu("showAllSvedLinksToolStripMenuItem");
-                ui.Menu("showAllSvedLinksToolStripMenuItem");
+                ToolStripMenuItem load = ui.Get<ToolStripMenuItem>("loadSavedPairToolStripMenuItem");
+                ui.Menu("saveCurrentPairToolStripMenuItem");
+                ui.Menu("saveCurrentPairToolStripMenuItem");
                 Assert.Equal("\nThis pair of zpl & target already exists in the savedLink list", ui.Seen.Single());
                 Assert.Equal(ui.Zpl + " > " + ui.Target, load.DropDownItems[0].Text);
 
                 ui.Type("textBoxTarget", "");
-                ui.Menu("showAllSvedLinksToolStripMenuItem");
+                ui.Menu("saveCurrentPairToolStripMenuItem");
                 Assert.Equal("\nYou must first select both playlist and target folder", ui.Seen.Last());
                 ui.Type("textBoxZpl", "");
                 ui.Grid.DataSource = null;
@@ -196,7 +196,7 @@ namespace zunplex.Tests
                 Assert.Contains(ui.Target, File.ReadAllText(ui.Root + "/zunplexSavedLinks.xml"));
                 ui.StartAsIs();
                 ui.Menu("deleteCurrentSetFromSavedConnectionsToolStripMenuItem");
-                Assert.Empty(ui.Get<ToolStripMenuItem>("testToolStripMenuItem").DropDownItems);
+                Assert.Empty(ui.Get<ToolStripMenuItem>("loadSavedPairToolStripMenuItem").DropDownItems);
             }
         }
 
