@@ -46,7 +46,7 @@ namespace zunplex
         private ToolStripMenuItem loadSavedPairToolStripMenuItem;
         private ToolStripMenuItem deleteCurrentSetFromSavedConnectionsToolStripMenuItem;
         private LinkLabel linkLabel2;
-        private CheckBox chechBoxCreateM3U;
+        private CheckBox checkBoxCreateM3U;
         private DomainUpDown selector1of5Types;
 
         private void InitializeComponent()
@@ -87,7 +87,7 @@ namespace zunplex
             System.Windows.Forms.ToolStripMenuItem();
             this.loadSavedPairToolStripMenuItem = new 
             System.Windows.Forms.ToolStripMenuItem();
-            this.chechBoxCreateM3U = new System.Windows.Forms.CheckBox();
+            this.checkBoxCreateM3U = new System.Windows.Forms.CheckBox();
             this.selector1of5Types = new System.Windows.Forms.DomainUpDown();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
@@ -277,18 +277,18 @@ namespace zunplex
             this.loadSavedPairToolStripMenuItem.Name = "loadSavedPairToolStripMenuItem";
             this.loadSavedPairToolStripMenuItem.Size = new System.Drawing.Size(296, 22);
             this.loadSavedPairToolStripMenuItem.Text = "Load saved pair";
-            this.chechBoxCreateM3U.AutoSize = true;
-            this.chechBoxCreateM3U.Checked = global::zunplex.Properties.Settings.Default.CreateM3U;
-            this.chechBoxCreateM3U.DataBindings.Add(new System.Windows.Forms.Binding("Checked", global::zunplex.Properties.Settings.Default, "CreateM3U", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
-            this.chechBoxCreateM3U.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F,
+            this.checkBoxCreateM3U.AutoSize = true;
+            this.checkBoxCreateM3U.Checked = global::zunplex.Properties.Settings.Default.CreateM3U;
+            this.checkBoxCreateM3U.DataBindings.Add(new System.Windows.Forms.Binding("Checked", global::zunplex.Properties.Settings.Default, "CreateM3U", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.checkBoxCreateM3U.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F,
                 System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.chechBoxCreateM3U.Location = new System.Drawing.Point(699, 57);
-            this.chechBoxCreateM3U.Name = "chechBoxCreateM3U";
-            this.chechBoxCreateM3U.Size = new System.Drawing.Size(83, 17);
-            this.chechBoxCreateM3U.TabIndex = 17;
-            this.chechBoxCreateM3U.Text = "Create M3U";
-            this.toolTip1.SetToolTip(this.chechBoxCreateM3U, @"If checked, also a M3U playlist file file be written into target root");
-            this.chechBoxCreateM3U.UseVisualStyleBackColor = true;
+            this.checkBoxCreateM3U.Location = new System.Drawing.Point(699, 57);
+            this.checkBoxCreateM3U.Name = "checkBoxCreateM3U";
+            this.checkBoxCreateM3U.Size = new System.Drawing.Size(83, 17);
+            this.checkBoxCreateM3U.TabIndex = 17;
+            this.checkBoxCreateM3U.Text = "Create M3U";
+            this.toolTip1.SetToolTip(this.checkBoxCreateM3U, @"If checked, also a M3U playlist file file be written into target root");
+            this.checkBoxCreateM3U.UseVisualStyleBackColor = true;
             this.selector1of5Types.Items.Add("Omit no. of subdirs from left ->");
             this.selector1of5Types.Items.Add("Keep no. of subdirs from right ->");
             this.selector1of5Types.Items.Add("Create no subdirs in target");
@@ -312,7 +312,7 @@ namespace zunplex
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer1.Panel1.AutoScroll = true;
-            this.splitContainer1.Panel1.Controls.Add(this.chechBoxCreateM3U);
+            this.splitContainer1.Panel1.Controls.Add(this.checkBoxCreateM3U);
             this.splitContainer1.Panel1.Controls.Add(this.linkLabel2);
             this.splitContainer1.Panel1.Controls.Add(this.buttonSaveLink);
             this.splitContainer1.Panel1.Controls.Add(this.button5);

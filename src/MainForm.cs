@@ -338,7 +338,7 @@ namespace zunplex
             // The timer is paused for the whole copy. Every exit path below turns it back on.
             SetTimerEnabled(false); //disable tooltips on dataGridView1, because they are too annoying
 
-            if (chechBoxCreateM3U.Checked)
+            if (checkBoxCreateM3U.Checked)
             {
 
                 // Any earlier M3U of the same name is removed, so the new file holds only this
@@ -437,7 +437,7 @@ namespace zunplex
 
                     // The M3U line is written before the skip check, so songs that already exist
                     // in target are still listed in the playlist.
-                    if (chechBoxCreateM3U.Checked ) { m3uWriter.WriteLine(newNamePath.ToString() + Path.GetFileName(sourceZplItem)); }
+                    if (checkBoxCreateM3U.Checked ) { m3uWriter.WriteLine(newNamePath.ToString() + Path.GetFileName(sourceZplItem)); }
 
                     // The relative path is stored even for skipped songs. The target-deletion
                     // check later looks for files with it.
@@ -487,7 +487,7 @@ namespace zunplex
 
           
             SetTimerEnabled(true);
-            if(chechBoxCreateM3U.Checked){m3uWriter.Close();}
+            if(checkBoxCreateM3U.Checked){m3uWriter.Close();}
             if (checkBoxKeepTrackOfDels.Checked)
             {
                 sourceSongInfoList.zplOriginPath = zplFile;

@@ -22,7 +22,7 @@ namespace zunplex.Tests
                 Assert.Equal(4, ui.Get<DomainUpDown>("selector1of5Types").SelectedIndex);
                 Assert.Equal(3, ui.Get<NumericUpDown>("numericSelectorNumber").Value);
                 Assert.True(ui.Get<CheckBox>("checkBoxForceOverwrite").Checked);
-                Assert.True(ui.Get<CheckBox>("chechBoxCreateM3U").Checked);
+                Assert.True(ui.Get<CheckBox>("checkBoxCreateM3U").Checked);
                 Assert.False(ui.Get<CheckBox>("checkBoxKeepTrackOfDels").Checked);
                 Assert.Equal(new[] { ui.Src("Artist/Album/a.mp3"), ui.Src("Artist/Album/b.mp3"), ui.Src("Other/Best/c.mp3") }, ui.Column("FullSourcePath"));
                 Assert.EndsWith(" GB free", ui.Get<Label>("labelDiskSpace").Text);
@@ -220,7 +220,7 @@ namespace zunplex.Tests
                 ui.Get<DomainUpDown>("selector1of5Types").SelectedIndex = 4;
                 ui.Get<NumericUpDown>("numericSelectorNumber").Value = 5;
                 ui.Get<CheckBox>("checkBoxForceOverwrite").Checked = true;
-                ui.Get<CheckBox>("chechBoxCreateM3U").Checked = true;
+                ui.Get<CheckBox>("checkBoxCreateM3U").Checked = true;
                 ui.Get<CheckBox>("checkBoxKeepTrackOfDels").Checked = false;
                 ui.Type("textBoxTarget", ui.Root);
                 ui.Form.Close();
@@ -231,7 +231,7 @@ namespace zunplex.Tests
                 Assert.Equal(new object[] { ui.Zpl, ui.Root, 4, 5m, true, true, false, 3 }, new object[] {
                     ui.Get<TextBox>("textBoxZpl").Text, ui.Get<TextBox>("textBoxTarget").Text, ui.Get<DomainUpDown>("selector1of5Types").SelectedIndex,
                     ui.Get<NumericUpDown>("numericSelectorNumber").Value, ui.Get<CheckBox>("checkBoxForceOverwrite").Checked,
-                    ui.Get<CheckBox>("chechBoxCreateM3U").Checked, ui.Get<CheckBox>("checkBoxKeepTrackOfDels").Checked, ui.Grid.Rows.Count });
+                    ui.Get<CheckBox>("checkBoxCreateM3U").Checked, ui.Get<CheckBox>("checkBoxKeepTrackOfDels").Checked, ui.Grid.Rows.Count });
             }
         }
     }

@@ -46,7 +46,7 @@ namespace zunplex.Tests
             {
                 ui.Start();
                 ui.Get<DomainUpDown>("selector1of5Types").SelectedIndex = 2;
-                ui.Get<CheckBox>("chechBoxCreateM3U").Checked = true;
+                ui.Get<CheckBox>("checkBoxCreateM3U").Checked = true;
                 Transfer(ui);
                 Assert.Equal("zunplex\nCopy finished!\r\nCopied: 3 / Skipped 0", ui.Seen.Last());
                 Assert.Equal(new[] { "a.mp3", "b.mp3", "c.mp3" }, File.ReadAllLines(ui.Target + "/list.M3U"));
