@@ -355,9 +355,9 @@ namespace zunplex
                  if (backgroundWorkerCopy.CancellationPending) { SetTimerEnabled(true); break; } 
                 newNamePath.Length = 0;
                 string sourceZplItem = dataGridView1.Rows[i].Cells["FullSourcePath"].Value.ToString();
-                SetText1(sourceZplItem);
+                SetTextFrom(sourceZplItem);
 
-                SetText2((i + 1) +" / " +dataGridView1.Rows.Count);
+                SetTextNumbers((i + 1) +" / " +dataGridView1.Rows.Count);
 
                 // Percentage of rows reached so far. Example: row 3 of 12 gives 3*100/12 = 25.
                 // Integer division keeps it in 0..100 for the progress bar.
@@ -433,7 +433,7 @@ namespace zunplex
                     // that status on the row.
                     sourceSongInfoList.list[i].Status = "failed";
                     string targetPath = destination + "\\" + newNamePath.ToString() + Path.GetFileName(sourceZplItem);
-                    SetText3(targetPath);
+                    SetTextTo(targetPath);
 
                     // The M3U line is written before the skip check, so songs that already exist
                     // in target are still listed in the playlist.
@@ -524,11 +524,11 @@ namespace zunplex
             this.Invoke((MethodInvoker)delegate { timer1.Enabled = enabled; });
         }
 
-        private void SetText1(string text)
+        private void SetTextFrom(string text)
         {
             if (progress.labelFrom.InvokeRequired)
             {
-                SetTextCallback d = new SetTextCallback(SetText1);
+                SetTextCallback d = new SetTextCallback(SetTextFrom);
                 progress.Invoke(d, new object[] { text });
             }
             else
@@ -537,11 +537,11 @@ namespace zunplex
             }
         }
 
-        private void SetText3(string text)
+        private void SetTextTo(string text)
         {
             if (progress.labelTo.InvokeRequired)
             {
-                SetTextCallback d = new SetTextCallback(SetText3);
+                SetTextCallback d = new SetTextCallback(SetTextTo);
                 progress.Invoke(d, new object[] { text });
             }
             else
@@ -550,11 +550,11 @@ namespace zunplex
             }
         }
 
-        private void SetText2(string text)
+        private void SetTextNumbers(string text)
         {
             if (progress.labelNumbers.InvokeRequired)
             {
-                SetTextCallback d = new SetTextCallback(SetText2);
+                SetTextCallback d = new SetTextCallback(SetTextNumbers);
                 progress.Invoke(d, new object[] { text });
             }
             else
