@@ -132,7 +132,7 @@ namespace zunplex
                             if (song.Attributes["src"] == null) {           continue; }
                             // Entries whose src starts with "zunemp:" do not name a local file, so
                             // they are ignored the same way.
-                            if (song.Attributes["src"].Value.ToString().StartsWith("zunemp:")) {           continue; }
+                            if (song.Attributes["src"].Value.StartsWith("zunemp:")) {           continue; }
                             
 
                             // Reading the length throws when the file is missing, which sends this
